@@ -186,7 +186,7 @@ public class GuiManager : MonoBehaviour {
     }
     public void networkerrorbutton()
     {
-        gameObject.SetActive(false);
+        networkerror.SetActive(false);
         
     }
 

@@ -46,6 +46,14 @@ public class MenuTests
     }
 
     [Fact]
+    public void NetworkOkClosesItsPanelAndTheMenuStays()
+    {
+        var show = Shows("click NetworkOk", "show")[0];
+        Assert.Contains("Canvas\n  MainMenu\n    Play\n", show);
+        Assert.DoesNotContain("networkerror", show);
+    }
+
+    [Fact]
     public void RewardedVideoAsksTheAdService() => Assert.Contains("Ads: rewarded video", Play("click RewardedVideo"));
 
     static void Showroom(string show, int car, string price, params string[] buttons)
