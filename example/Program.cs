@@ -30,7 +30,7 @@ public static class Program
             return;
         if (words[0] == "click")
         {
-            var button = PlayerLoop.objects.Find(o => o.name == arg && o.activeInHierarchy && o.GetComponent<Button>() != null)?.GetComponent<Button>();
+            var button = OnScreen(arg)?.GetComponent<Button>();
             if (button == null)
                 Console.WriteLine($"no button {arg} on screen");
             else if (!button.interactable)

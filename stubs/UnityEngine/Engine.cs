@@ -97,8 +97,8 @@ namespace UnityEngine
         internal static double clock;
         internal static int pending = -1;
         static bool loading;
+        internal static int sceneIndex = -1;
         public static List<GameObject> objects = new List<GameObject>();
-        public static int sceneIndex = -1;
 
         public static string sceneName => scenes[sceneIndex].name;
 
