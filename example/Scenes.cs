@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Scenes
+public static class Scenes
 {
     static GameObject Obj(string name, GameObject parent = null, bool active = true, string tag = "Untagged")
     {

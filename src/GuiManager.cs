@@ -81,24 +81,24 @@ public class GuiManager : MonoBehaviour {
         }
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Escape on the main menu swaps it for the exit confirmation panel.
+            // Escape on the main menu swaps it for the exit confirmation panel, and back again.
             if (Guipanels[0].activeSelf)
             {
                 Guipanels[0].SetActive(false);
                 Guipanels[2].SetActive(true);
             }
-        }
-        else
-        {
-            if (Guipanels[2].activeSelf)
+            else
             {
-                if (Input.GetKeyDown(KeyCode.Escape))
+                if (Guipanels[2].activeSelf)
                 {
-                    Guipanels[0].SetActive(true);
-                    Guipanels[2].SetActive(false);
+                    if (Input.GetKeyDown(KeyCode.Escape))
+                    {
+                        Guipanels[0].SetActive(true);
+                        Guipanels[2].SetActive(false);
+                    }
                 }
+                
             }
-            
         }
     }
     public void GuiButtons(string btn)

@@ -28,7 +28,7 @@ public class collisionlvlcomplete : MonoBehaviour {
     {
         if (col.gameObject.tag == "Ourcar" && !ewon)
         {
-           
+            ewon = true;
             levelcompltebool = true;
             highScores += 1000;
             PlayerPrefs.SetFloat("highscores", highScores);

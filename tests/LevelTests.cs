@@ -86,6 +86,21 @@ public class LevelTests
     }
 
     [Fact]
+    public void FinishPaysOnceWhenTwoCollidersEnterIt()
+    {
+        // No command can make the car enter twice, so the level runs in this process.
+        GuiManager.lvlNumber = 1;
+        PlayerLoop.AddScene("Levels", Scenes.Levels);
+        PlayerLoop.Load(0);
+        PlayerLoop.Frame(0.02f);
+        var car = GameObject.FindGameObjectWithTag("Player").transform.GetChild(0).GetComponent<Collider>();
+        var finish = PlayerLoop.objects.Find(o => o.name == "Finish");
+        finish.SendMessage("OnTriggerEnter", car);
+        finish.SendMessage("OnTriggerEnter", car);
+        Assert.Equal(1000, PlayerPrefs.GetFloat("highscores"));
+    }
+
+    [Fact]
     public void GroundFailsAtOnceAndAnAnimalFourSecondsLater()
     {
         var ground = Shows(Reach(1), "click InsPnl", "hit Ground", "show")[0];
