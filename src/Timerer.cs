@@ -68,7 +68,7 @@ public class Timerer : MonoBehaviour {
                 int mins = Mathf.FloorToInt(myTimersec / 60f);
                 int secs = Mathf.FloorToInt(myTimersec - (mins * 60));
                 // Both fields print as two digits, e.g. "01:05".
-                timerText.text = string.Empty + string.Format("{00:00}:{01:00}", mins, secs);
+                timerText.text = string.Format("{0:00}:{1:00}", mins, secs);
             }
             // Fails once 1 s or less remains, while the display reads 00:01 or 00:00. GameManager
             // reacts to ontimefail and clears it.
